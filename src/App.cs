@@ -19,6 +19,10 @@ namespace ALLATIX.PelsaRix
         public static string RegistersID = string.Empty;
         public static PublicClientApplication PCA = null;
         public static string ClientID = "YOUR_CLIENT_ID";
+        // The event's API and Microsoft Graph's profile endpoint; the platform part may point them
+        // elsewhere before App is created.
+        public static string ApiUrl = "https://api.event-service.example/Api.asmx/TechSummit2016";
+        public static string GraphUrl = "https://graph.microsoft.com/v1.0/me";
         public static string[] Scopes = { "User.Read" };
         public static string Username = string.Empty;
         private readonly UserDao _db = new UserDao();

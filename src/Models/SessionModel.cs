@@ -698,7 +698,7 @@ namespace ALLATIX.PelsaRix.Models
                                 sb.AppendFormat(format, head + Application.Current.Resources["Level400"]);
                                 break;
                             case "Lev5":
-                                sb.AppendFormat(format, Application.Current.Resources["Level500"]);
+                                sb.AppendFormat(format, head + Application.Current.Resources["Level500"]);
                                 break;
                         }
                     }

@@ -14,7 +14,7 @@ namespace ALLATIX.PelsaRix.Utilities
 			// platforms must pass the assembly containing App.
 			if (Device.OS == TargetPlatform.Android || Device.OS == TargetPlatform.iOS)
 			{
-				source = ImageSource.FromResource(path, null);
+				source = ImageSource.FromResource(path, (Assembly)null);
 			}
 			else
 			{

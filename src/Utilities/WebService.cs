@@ -9,7 +9,7 @@ using ALLATIX.PelsaRix.Models;
 namespace ALLATIX.PelsaRix.Utilities
 {
     /// <summary>
-    /// Builds a JSON-RPC 2.0 envelope around the request model and posts it to the fixed API URL.
+    /// Builds a JSON-RPC 2.0 envelope around the request model and posts it to App.ApiUrl.
     /// </summary>
     class WebService
     {
@@ -58,7 +58,7 @@ namespace ALLATIX.PelsaRix.Utilities
             string responseText = string.Empty;
 
             // TechSummit2016 API URL
-            var sumitUrl = "https://api.event-service.example/Api.asmx/TechSummit2016";
+            var sumitUrl = App.ApiUrl;
 
             // HttpWebRequest is used instead of HttpClient, so each call opens its own request.
             var request = (HttpWebRequest)WebRequest.Create(sumitUrl);

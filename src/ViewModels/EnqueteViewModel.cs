@@ -230,7 +230,7 @@ namespace ALLATIX.PelsaRix.ViewModels
             }
 
             // アンケート未送信の場合は、保存済みとしてDB情報を更新
-            if (SessionModel.TheDayStatus == TheDayStatus.NotSent)
+            if (SessionModel.TheDayStatus == TheDayStatus.Unaswered)
             {
                 // The session is written back so the list screen can show the Saved state.
                 SessionModel.TheDayStatus = TheDayStatus.Saved;

@@ -203,18 +203,18 @@ namespace ALLATIX.PelsaRix.ViewModels
                 // A null filter, or one with every field empty, skips the Where clause entirely.
                 // This should behave the same as the filtered branch with nothing selected.
                 if( SessionFilterModel == null ||
-                    ( SessionFilterModel.SearchTrack == SearchTrackFlag.Empty &&
+                    ( SessionFilterModel.SearchTrack == SearchTrackFlag.None &&
                       string.IsNullOrWhiteSpace( SessionFilterModel.Product1 ) &&
                       string.IsNullOrWhiteSpace( SessionFilterModel.Product2 ) &&
                       string.IsNullOrWhiteSpace( SessionFilterModel.Product3 ) &&
                       string.IsNullOrWhiteSpace( SessionFilterModel.Technology1 ) &&
                       string.IsNullOrWhiteSpace( SessionFilterModel.Technology2 ) &&
                       string.IsNullOrWhiteSpace( SessionFilterModel.Technology3 ) &&
-                      SessionFilterModel.SearchSubject == SearchSubjectFlag.Empty &&
-                      SessionFilterModel.SessionLevel == SessionLevelFlag.Empty &&
-                      SessionFilterModel.SearchLanguage == SearchLanguageFlag.Empty &&
-                      SessionFilterModel.EventDate == EventDateFlag.Empty &&
-                      SessionFilterModel.ContentType == ContentTypeFlag.Empty )
+                      SessionFilterModel.SearchSubject == SearchSubjectFlag.None &&
+                      SessionFilterModel.SessionLevel == SessionLevelFlag.None &&
+                      SessionFilterModel.SearchLanguage == SearchLanguageFlag.None &&
+                      SessionFilterModel.EventDate == EventDateFlag.None &&
+                      SessionFilterModel.ContentType == ContentTypeFlag.None )
                 )
                 {
                     Device.BeginInvokeOnMainThread( () =>
@@ -255,7 +255,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                             sessionList
                                 .Where(
                                     n =>
-                                        (SessionFilterModel.SearchTrack == SearchTrackFlag.Empty  || 
+                                        (SessionFilterModel.SearchTrack == SearchTrackFlag.None  || 
                                         ( SessionFilterModel.SearchTrack.HasFlag(SearchTrackFlag.ProductivityWorkstyle)    && n.SearchTrackFlags.HasFlag( SearchTrackFlag.ProductivityWorkstyle ) ) ||
                                         ( SessionFilterModel.SearchTrack.HasFlag(SearchTrackFlag.ApplicationPlatform)      && n.SearchTrackFlags.HasFlag( SearchTrackFlag.ApplicationPlatform ) ) ||
                                         ( SessionFilterModel.SearchTrack.HasFlag(SearchTrackFlag.AccumulationData)         && n.SearchTrackFlags.HasFlag( SearchTrackFlag.AccumulationData ) ) ||
@@ -270,21 +270,21 @@ namespace ALLATIX.PelsaRix.ViewModels
                                         (string.IsNullOrWhiteSpace(SessionFilterModel.Technology1) || (!string.IsNullOrWhiteSpace(SessionFilterModel.Technology1) && n.SearchTechnology.Contains(SessionFilterModel.Technology1))) &&
                                         (string.IsNullOrWhiteSpace(SessionFilterModel.Technology2) || (!string.IsNullOrWhiteSpace(SessionFilterModel.Technology2) && n.SearchTechnology.Contains(SessionFilterModel.Technology2))) &&
                                         (string.IsNullOrWhiteSpace(SessionFilterModel.Technology3) || (!string.IsNullOrWhiteSpace(SessionFilterModel.Technology3) && n.SearchTechnology.Contains(SessionFilterModel.Technology3))) &&
-                                        (SessionFilterModel.SearchSubject == SearchSubjectFlag.Empty || (SessionFilterModel.SearchSubject.HasFlag(SearchSubjectFlag.StrategyPlanning) && n.SearchSubjectFlags.HasFlag(SearchSubjectFlag.StrategyPlanning)) ||
+                                        (SessionFilterModel.SearchSubject == SearchSubjectFlag.None || (SessionFilterModel.SearchSubject.HasFlag(SearchSubjectFlag.StrategyPlanning) && n.SearchSubjectFlags.HasFlag(SearchSubjectFlag.StrategyPlanning)) ||
                                                                                                         (SessionFilterModel.SearchSubject.HasFlag(SearchSubjectFlag.InfrastructureEngineer) && n.SearchSubjectFlags.HasFlag(SearchSubjectFlag.InfrastructureEngineer)) ||
                                                                                                         (SessionFilterModel.SearchSubject.HasFlag(SearchSubjectFlag.Architect) && n.SearchSubjectFlags.HasFlag(SearchSubjectFlag.Architect)) ||
                                                                                                         (SessionFilterModel.SearchSubject.HasFlag(SearchSubjectFlag.Developer) && n.SearchSubjectFlags.HasFlag(SearchSubjectFlag.Developer))) &&
-                                        (SessionFilterModel.SessionLevel == SessionLevelFlag.Empty    || (SessionFilterModel.SessionLevel.HasFlag(SessionLevelFlag.Level100)      && n.SessionLevelFlags.HasFlag(SessionLevelFlag.Level100)) ||
+                                        (SessionFilterModel.SessionLevel == SessionLevelFlag.None    || (SessionFilterModel.SessionLevel.HasFlag(SessionLevelFlag.Level100)      && n.SessionLevelFlags.HasFlag(SessionLevelFlag.Level100)) ||
                                                                                                         (SessionFilterModel.SessionLevel.HasFlag(SessionLevelFlag.Level200)      && n.SessionLevelFlags.HasFlag(SessionLevelFlag.Level200)) ||
                                                                                                         (SessionFilterModel.SessionLevel.HasFlag(SessionLevelFlag.Level300)      && n.SessionLevelFlags.HasFlag(SessionLevelFlag.Level300)) ||
                                                                                                         (SessionFilterModel.SessionLevel.HasFlag(SessionLevelFlag.Level400)      && n.SessionLevelFlags.HasFlag(SessionLevelFlag.Level400)) ||
                                                                                                         (SessionFilterModel.SessionLevel.HasFlag(SessionLevelFlag.Level500)      && n.SessionLevelFlags.HasFlag(SessionLevelFlag.Level500))) &&
-                                        (SessionFilterModel.SearchLanguage == SearchLanguageFlag.Empty || (SessionFilterModel.SearchLanguage.HasFlag(SearchLanguageFlag.Japanese)     && n.SearchLanguageFlags.HasFlag(SearchLanguageFlag.Japanese)) ||
+                                        (SessionFilterModel.SearchLanguage == SearchLanguageFlag.None || (SessionFilterModel.SearchLanguage.HasFlag(SearchLanguageFlag.Japanese)     && n.SearchLanguageFlags.HasFlag(SearchLanguageFlag.Japanese)) ||
                                                                                                         (SessionFilterModel.SearchLanguage.HasFlag(SearchLanguageFlag.English)      && n.SearchLanguageFlags.HasFlag(SearchLanguageFlag.English)) ||
                                                                                                         (SessionFilterModel.SearchLanguage.HasFlag(SearchLanguageFlag.Interpretation)    && n.SearchLanguageFlags.HasFlag(SearchLanguageFlag.Interpretation))) &&
-                                        (SessionFilterModel.EventDate == EventDateFlag.Empty          || (SessionFilterModel.EventDate.HasFlag(EventDateFlag.Day1)              && n.EventDateFlags.HasFlag(EventDateFlag.Day1)) ||
+                                        (SessionFilterModel.EventDate == EventDateFlag.None          || (SessionFilterModel.EventDate.HasFlag(EventDateFlag.Day1)              && n.EventDateFlags.HasFlag(EventDateFlag.Day1)) ||
                                                                                                         (SessionFilterModel.EventDate.HasFlag(EventDateFlag.Day2)              && n.EventDateFlags.HasFlag(EventDateFlag.Day2))) &&
-                                        (SessionFilterModel.ContentType == ContentTypeFlag.Empty      || (SessionFilterModel.ContentType.HasFlag(ContentTypeFlag.BreakoutSession) && n.ContentTypeFlags.HasFlag(ContentTypeFlag.BreakoutSession))   ||
+                                        (SessionFilterModel.ContentType == ContentTypeFlag.None      || (SessionFilterModel.ContentType.HasFlag(ContentTypeFlag.BreakoutSession) && n.ContentTypeFlags.HasFlag(ContentTypeFlag.BreakoutSession))   ||
                                                                                                         (SessionFilterModel.ContentType.HasFlag(ContentTypeFlag.HandsOnLearning) && n.ContentTypeFlags.HasFlag(ContentTypeFlag.HandsOnLearning)) ||
                                                                                                         (SessionFilterModel.ContentType.HasFlag(ContentTypeFlag.MiniSession)     && n.ContentTypeFlags.HasFlag(ContentTypeFlag.MiniSession)))
                                 )

@@ -101,9 +101,17 @@ namespace ALLATIX.PelsaRix.Views
 			string ret;
 
 			HttpClient client = new HttpClient();
-			HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, "https://graph.microsoft.com/v1.0/me");
+			HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, App.GraphUrl);
 			message.Headers.Authorization = new AuthenticationHeaderValue("bearer", token);
-			HttpResponseMessage response = await client.SendAsync(message);
+			HttpResponseMessage response;
+			try
+			{
+				response = await client.SendAsync(message);
+			}
+			catch (HttpRequestException)
+			{
+				return string.Empty;
+			}
 			string responseString = await response.Content.ReadAsStringAsync();
 
 			if (response.IsSuccessStatusCode)
