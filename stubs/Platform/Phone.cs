@@ -135,7 +135,7 @@ namespace PelsaRix.Platform
 
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => Task.FromResult(Stream.Null);
 
-        public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+        public IIsolatedStorageFile GetUserStoreForApplication() => new UserStore(Path.Combine(Path.GetTempPath(), "PelsaRix.store"));
 
         public void OpenUriAction(Uri uri) => Phone.Open(uri);
 
@@ -171,6 +171,31 @@ namespace PelsaRix.Platform
             timer?.Dispose();
             timer = null;
         }
+    }
+
+    /// <summary>The app's own storage (Xamarin.Forms keeps its image cache there): a folder.</summary>
+    internal sealed class UserStore : IIsolatedStorageFile
+    {
+        private readonly string root;
+
+        public UserStore(string root)
+        {
+            this.root = root;
+        }
+
+        private string Full(string path) => Path.Combine(root, path);
+
+        public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Full(path)));
+
+        public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Full(path)));
+
+        public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Full(path)));
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult(new DateTimeOffset(File.GetLastWriteTimeUtc(Full(path))));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => Task.FromResult<Stream>(File.Open(Full(path), mode, access));
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share) => Task.FromResult<Stream>(File.Open(Full(path), mode, access, share));
     }
 
     /// <summary>The phone's system styles: none.</summary>

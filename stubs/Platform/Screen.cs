@@ -42,6 +42,7 @@ namespace PelsaRix.Platform
         public void RunUntilIdle()
         {
             var loop = Phone.Loop;
+            var started = DateTime.UtcNow;
             while (true)
             {
                 if (loop.RunOne(TimeSpan.FromMilliseconds(10)))
@@ -49,7 +50,8 @@ namespace PelsaRix.Platform
                     Sync();
                     continue;
                 }
-                bool idle = loop.Operations == 0 || Alert != null || DateTime.UtcNow - loop.LastActivity > Quiet;
+                var busySince = loop.LastActivity > started ? loop.LastActivity : started;
+                bool idle = loop.Operations == 0 || Alert != null || DateTime.UtcNow - busySince > Quiet;
                 if (idle)
                 {
                     Render();
@@ -177,7 +179,7 @@ namespace PelsaRix.Platform
                     Item(text, indent, $"picker {selected} of {string.Join(" | ", picker.Items)}", arg => Pick(picker, arg));
                     return;
                 case SearchBar search:
-                    Item(text, indent, "search: " + search.Text, arg => search.Text = arg);
+                    Item(text, indent, "search: " + search.Text, arg => search.Text = arg ?? "");
                     return;
                 case InputView input:
                     var property = input is Entry ? Entry.TextProperty : Editor.TextProperty;
@@ -283,6 +285,10 @@ namespace PelsaRix.Platform
                 var text = TextOf(label);
                 return string.IsNullOrEmpty(text) ? Enumerable.Empty<string>() : new[] { text };
             }
+            if (element is Image image)
+            {
+                return new[] { "(" + Describe(image.Source) + ")" };
+            }
             return ((IElementController)element).LogicalChildren.SelectMany(Texts);
         }
 
@@ -370,6 +376,10 @@ namespace PelsaRix.Platform
         public string Execute(string command)
         {
             command = command.Trim();
+            if (command.Length == 0)
+            {
+                return null;
+            }
             if (Alert != null)
             {
                 var alert = Alert;
