@@ -375,6 +375,13 @@ namespace PelsaRix.Platform
         /// <summary>Runs one command: a number with an optional text, back, menu, or an alert's answer.</summary>
         public string Execute(string command)
         {
+            var reply = Run(command);
+            Sync();
+            return reply;
+        }
+
+        private string Run(string command)
+        {
             command = command.Trim();
             if (command.Length == 0)
             {
@@ -472,7 +479,6 @@ namespace PelsaRix.Platform
                         output.WriteLine(reply);
                     }
                     printed = false;
-                    Sync();
                 }
                 else if (lines.IsCompleted)
                 {

@@ -57,7 +57,7 @@ namespace PelsaRix.Server
                 {
                     context = listener.GetContext();
                 }
-                catch (Exception) when (!listener.IsListening)
+                catch (Exception)
                 {
                     return;
                 }
