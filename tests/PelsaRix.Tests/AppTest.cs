@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using ALLATIX.PelsaRix;
 using ALLATIX.PelsaRix.Interfaces;
 using PelsaRix.Host;
@@ -85,13 +86,22 @@ namespace PelsaRix.Tests
             Screen.RunUntilIdle();
         }
 
-        /// <summary>Touches the first item whose line holds the label, typing the text if given.</summary>
-        protected void Tap(string label, string text = null)
+        /// <summary>The number of the first item whose line holds the label.</summary>
+        protected int Number(string label)
         {
             var line = Screen.Render().Split('\n').Select(l => Regex.Match(l, @"^\s*\[(\d+)\] (.*)$"))
                 .First(m => m.Success && m.Groups[2].Value.Contains(label));
-            Do(line.Groups[1].Value + (text == null ? "" : " " + text));
+            return int.Parse(line.Groups[1].Value);
         }
+
+        /// <summary>Touches the first item whose line holds the label, typing the text if given.</summary>
+        protected void Tap(string label, string text = null)
+        {
+            Do(Number(label) + (text == null ? "" : " " + text));
+        }
+
+        /// <summary>Calls the server as the app does, off the main thread.</summary>
+        protected static T Call<T>(Func<Task<T>> request) => Task.Run(request).Result;
 
         protected void Open(string menuEntry)
         {
