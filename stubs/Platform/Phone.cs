@@ -39,8 +39,8 @@ namespace PelsaRix.Platform
 
         internal static void Open(Uri uri)
         {
-            OpenedUris.Add(uri.ToString());
-            Out?.WriteLine("open " + uri);
+            OpenedUris.Add(uri.OriginalString);
+            Out?.WriteLine("open " + uri.OriginalString);
         }
     }
 
