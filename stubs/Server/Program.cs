@@ -1,3 +1,4 @@
+// Starts the replacement of the event's API server and of Microsoft Graph's /v1.0/me on PELSARIX_SERVER.
 using System;
 using System.IO;
 using System.Threading;
