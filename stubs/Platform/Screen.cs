@@ -24,7 +24,7 @@ namespace PelsaRix.Platform
         private readonly ConditionalWeakTable<Image, ImageSource> loadedImages = new ConditionalWeakTable<Image, ImageSource>();
 
         /// <summary>How long work may stay outstanding with nothing queued before the app counts as idle.</summary>
-        public TimeSpan Quiet { get; set; } = TimeSpan.FromSeconds(2);
+        private static readonly TimeSpan Quiet = TimeSpan.FromSeconds(2);
 
         /// <summary>The alert waiting for an answer, if any.</summary>
         public AlertArguments Alert { get; private set; }
