@@ -38,8 +38,8 @@ namespace PelsaRix.Platform
 
         private Page Root => app.MainPage?.Navigation.ModalStack.LastOrDefault() ?? app.MainPage;
 
-        /// <summary>Runs the app's queued work on the main thread until the app is idle.</summary>
-        public void RunUntilIdle()
+        /// <summary>Runs the app's queued work on the main thread until the app is idle; returns the page as then shown.</summary>
+        public string RunUntilIdle()
         {
             var loop = Phone.Loop;
             var started = DateTime.UtcNow;
@@ -54,10 +54,11 @@ namespace PelsaRix.Platform
                 bool idle = loop.Operations == 0 || Alert != null || DateTime.UtcNow - busySince > Quiet;
                 if (idle)
                 {
-                    Render();
+                    // Rendering loads web views and images, which may queue more work.
+                    var text = Render();
                     if (!loop.HasWork)
                     {
-                        return;
+                        return text;
                     }
                 }
             }
@@ -454,8 +455,7 @@ namespace PelsaRix.Platform
             bool printed = false;
             while (true)
             {
-                RunUntilIdle();
-                var text = Render();
+                var text = RunUntilIdle();
                 if (!printed || text != last)
                 {
                     output.Write(text);
