@@ -8,7 +8,7 @@ namespace ALLATIX.PelsaRix.Constants
         /// <summary>
         /// Web API アドレス URL
         /// </summary>
-        public const string WEB_API_URL = @"http://api.example/Api.asmx/Event2016";
+        public const string WEB_API_URL = @"https://api.example/Api.asmx/Event2016";
 
         /// <summary>
         /// 参加者情報編集ページ URL

@@ -54,9 +54,9 @@ namespace ALLATIX.PelsaRix.Controls
             // without re-registering.
             tapGestureRecognizer.Tapped += (s, e) =>
             {
-                // Tapping with Uri unset or not absolute makes the System.Uri constructor throw
-                // inside the tap handler; nothing here catches it.
-                Xamarin.Forms.Device.OpenUri(new System.Uri(Uri));
+                // A Uri that is unset or not absolute opens nothing.
+                if (System.Uri.TryCreate(Uri, UriKind.Absolute, out var uri))
+                    Xamarin.Forms.Device.OpenUri(uri);
             };
             GestureRecognizers.Add(tapGestureRecognizer);
         }

@@ -16,10 +16,9 @@ namespace ALLATIX.PelsaRix.Converters
             // Null gives no image instead of a request.
             if (value == null)
                 return null;
-            // The value goes into the query unescaped, so characters like & or # in it change the
-            // request.
+            // The value is escaped, so characters like & or # in it stay part of the QR data.
             return ImageSource.FromUri(new Uri(string.Format(
-                 "http://chart.apis.google.com/chart?cht=qr&chs=190x190&chld=H|0&chl={0}", value)));
+                 "http://chart.apis.google.com/chart?cht=qr&chs=190x190&chld=H|0&chl={0}", Uri.EscapeDataString(value.ToString()))));
         }
 
         /// <summary>

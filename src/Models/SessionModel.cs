@@ -143,7 +143,7 @@ namespace ALLATIX.PelsaRix.Models
         /// 占有率
         /// </summary>
         /// <value>The occupancy rate.</value>
-        public double OccupancyRate => EntrantsNum / 90d;
+        public double OccupancyRate => EntrantsNum / (double)Stock;
 
         /// <summary>
         /// テーマ

@@ -52,8 +52,8 @@ namespace ALLATIX.PelsaRix.Models
             get { return _lecCorp; }
             // The non-greedy pattern replaces each tag with one space, so "A<br>B" becomes "A B".
             // A tag that spans a line break is not matched, because "." does not match a newline.
-            // Assigning null throws ArgumentNullException from Regex.Replace.
-            set { _lecCorp = Regex.Replace(value, _htmlTag, " "); }
+            // A null value (an empty column or JSON field) stays null.
+            set { _lecCorp = value == null ? null : Regex.Replace(value, _htmlTag, " "); }
         }
 
         /// <summary>
@@ -63,8 +63,8 @@ namespace ALLATIX.PelsaRix.Models
         public string LecOffice
         {
             get { return _locOffice; }
-            // Same stripping as LecCorp: each tag becomes one space, and null cannot be assigned.
-            set { _locOffice = Regex.Replace(value, _htmlTag, " "); }
+            // Same stripping as LecCorp: each tag becomes one space, and null stays null.
+            set { _locOffice = value == null ? null : Regex.Replace(value, _htmlTag, " "); }
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace ALLATIX.PelsaRix.Models
             get { return _lecSpeaker; }
             // Same stripping as LecCorp, so a speaker name built from tagged fragments gains
             // spaces where the tags were.
-            set { _lecSpeaker = Regex.Replace(value, _htmlTag, " "); }
+            set { _lecSpeaker = value == null ? null : Regex.Replace(value, _htmlTag, " "); }
         }
 
         /// <summary>

@@ -110,7 +110,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 			// while MainPage or MainPage_Windows is the current page.
 			var menu = App.current.MainPage;
 
-			if (Device.OS == TargetPlatform.Windows)
+			if (menu is Views.MainPage_Windows)
 			{
 				((Views.MainPage_Windows)menu).isBusy = true;
 			}
@@ -210,7 +210,8 @@ namespace ALLATIX.PelsaRix.ViewModels
 						// example, with 10 rows including the placeholder, the bottom margin is 10
 						// × 0.5 − 90 = −85.
 						this._sortedSessions.Add(new SessionModel() { SessionID = string.Empty });
-						this.SessionListMargin = new Thickness(0, 0, 0, this._sortedSessions.Count * 0.5 - 90);
+						var margin = new Thickness(0, 0, 0, this._sortedSessions.Count * 0.5 - 90);
+						Device.BeginInvokeOnMainThread(() => this.SessionListMargin = margin);
 					}
 
 				});
@@ -240,7 +241,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 				this.OnPropertyChanged(nameof(this.Exist));
 				this.OnPropertyChanged(nameof(this.NotExist));
 
-				if (Device.OS == TargetPlatform.Windows)
+				if (menu is Views.MainPage_Windows)
 				{
 					((Views.MainPage_Windows)menu).isBusy = false;
 				}

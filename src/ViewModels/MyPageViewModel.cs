@@ -68,6 +68,7 @@ namespace ALLATIX.PelsaRix.ViewModels
             if (nyukin != null)
             {
                 NyukinModel = nyukin;
+                NyukinLabelDisplay = !nyukin.QRDisplayedFlag;
             }
         }
 

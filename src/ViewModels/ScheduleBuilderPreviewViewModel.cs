@@ -240,10 +240,10 @@ namespace ALLATIX.PelsaRix.ViewModels
                         }
 
                         SessionGroupList = sessionGroupList;
-                        // This runs later on the main thread, so the method has usually already
-                        // returned false on the first load.
-                        isRefreshed = true;
                     });
+
+                    // The reply is true once the first build is queued.
+                    isRefreshed = true;
                 }
                 else
                 {

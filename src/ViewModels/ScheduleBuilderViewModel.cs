@@ -353,8 +353,8 @@ namespace ALLATIX.PelsaRix.ViewModels
             try
             {
                 var sessions = _filteredSessionGroupList.SelectMany( n => n ).ToArray();
-                // If the filtered list is empty, SessionGroupList keeps its previous contents.
-                if( sessions != null && sessions.Length > 0 )
+                // An empty filtered list gives an empty SessionGroupList.
+                if( sessions != null )
                 {
                     SessionGroupList = new ObservableCollection<SessionHourGroupModel>(
                         sessions

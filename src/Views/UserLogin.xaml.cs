@@ -100,8 +100,8 @@ namespace ALLATIX.PelsaRix.Views
 		{
 			string ret;
 
-			HttpClient client = new HttpClient();
-			HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, App.GraphUrl);
+			using HttpClient client = new HttpClient();
+			using HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, App.GraphUrl);
 			message.Headers.Authorization = new AuthenticationHeaderValue("bearer", token);
 			HttpResponseMessage response;
 			try

@@ -48,6 +48,7 @@ namespace PelsaRix.Tests
             Assert.Equal(7, sessions.Count);
             Assert.Equal((true, false), (sessions["S04"].Participate, sessions["S02"].Participate));
             Assert.Equal((1, 1, 0), (sessions["S01"].EntrantsNum, sessions["S03"].EntrantsNum, sessions["S02"].EntrantsNum));
+            Assert.Equal(1, sessions["S03"].OccupancyRate);
         }
 
         [Fact]
@@ -151,6 +152,10 @@ namespace PelsaRix.Tests
             Assert.Equal("S05", Listed(f => { f.Product1 = "Pro3"; f.Technology2 = "Tec27"; }));
             Assert.Equal("S01", Listed(f => f.Technology3 = "Tec1"));
             Assert.Equal("S05", Listed(f => { f.SessionLevel = SessionLevelFlag.Level300; f.EventDate = EventDateFlag.Day2; }));
+
+            vm.SearchText = "ゼロ";
+            Assert.Equal("S02", Listed(f => { }));
+            Assert.Equal("", Listed(f => f.Product1 = "Pro99"));
         }
 
         [Fact]

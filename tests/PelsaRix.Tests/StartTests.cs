@@ -29,6 +29,7 @@ namespace PelsaRix.Tests
             var sessions = new SessionDao().GetItems();
             Assert.Equal(new[] { "S01", "S04" }, sessions.Where(s => s.Participate).Select(s => s.SessionID).OrderBy(s => s));
             Assert.Contains(sessions, s => s.SessionID == "-1");
+            Assert.Null(sessions.Single(s => s.SessionID == "S06").SpeakerList.Single().LecOffice);
             Assert.Contains("SendAppInfo RegistersID=R0001", Analytics);
         }
 

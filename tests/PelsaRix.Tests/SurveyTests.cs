@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ALLATIX.PelsaRix.Behaviors;
 using ALLATIX.PelsaRix.Constants;
+using ALLATIX.PelsaRix.Controls;
 using ALLATIX.PelsaRix.Daos;
 using ALLATIX.PelsaRix.Models;
 using ALLATIX.PelsaRix.Utilities;
@@ -123,6 +124,17 @@ namespace PelsaRix.Tests
             editor.Text += "b";
 
             Assert.Equal(new string('a', 200), editor.Text);
+        }
+
+        [Fact]
+        public void ALinkWithoutAnAbsoluteAddressOpensNothing()
+        {
+            StartPhone();
+            var link = new HyperLinkLabel { Uri = "privacy" };
+
+            ((TapGestureRecognizer)link.GestureRecognizers[0]).SendTapped(link);
+
+            Assert.Empty(PelsaRix.Platform.Phone.OpenedUris);
         }
     }
 }
