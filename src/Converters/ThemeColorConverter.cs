@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ALLATIX.PelsaRix.Constants;
 using Xamarin.Forms;
 
 namespace ALLATIX.PelsaRix.Converters
@@ -21,22 +22,22 @@ namespace ALLATIX.PelsaRix.Converters
 
             // Splits on the ideographic comma and trims blanks; only the first non-empty tag is
             // examined.
-            foreach (var tag in ((string)value).Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries)
+            foreach (var tag in ((string)value).Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries)
                                           .Select(x => x.Trim()).Where(x => !String.IsNullOrWhiteSpace(x)))
             {
                 // Unknown tags leave the white default.
                 switch (tag)
                 {
-                    case "Tra1":
+                    case SearchWordTheme.CONNECT_CUSTOMERS:
                         result = (Color)App.Current.Resources["ConnectCustomersThemeColor"];
                         break;
-                    case "Tra2":
+                    case SearchWordTheme.POWER_EMPLOYEES:
                         result = (Color)App.Current.Resources["PowerEmployeesThemeColor"];
                         break;
-                    case "Tra3":
+                    case SearchWordTheme.OPTIMIZATION_BUSINESS:
                         result = (Color)App.Current.Resources["OptimizationBusinessThemeColor"];
                         break;
-                    case "Tra4":
+                    case SearchWordTheme.REFORM_PRODUCT:
                         result = (Color)App.Current.Resources["ReformProductThemeColor"];
                         break;
                 }

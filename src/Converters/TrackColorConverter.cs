@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ALLATIX.PelsaRix.Constants;
 
 using Xamarin.Forms;
 
@@ -19,30 +20,30 @@ namespace ALLATIX.PelsaRix.Converters
 
             // Splits on the ideographic comma; entries that are empty or only whitespace are
             // skipped.
-            foreach (var tag in ((string)value).Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries)
+            foreach (var tag in ((string)value).Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries)
                                           .Select(x => x.Trim()).Where(x => !String.IsNullOrWhiteSpace(x)))
             {
                 switch (tag)
                 {
-                    case "Tra1":
+                    case SearchTagTrack.PRODUCTIVITY_WORKSTYLE:
                         result = (Color)App.Current.Resources["ProductivityWorkstyleColor"];
                         break;
-                    case "Tra2":
+                    case SearchTagTrack.APPLICATION_PLATFORM:
                         result = (Color)App.Current.Resources["ApplicationPlatformColor"];
                         break;
-                    case "Tra3":
+                    case SearchTagTrack.ACCUMULATION_DATA:
                         result = (Color)App.Current.Resources["AccumulationDataColor"];
                         break;
-                    case "Tra4":
+                    case SearchTagTrack.DEPLOYMENT_MANAGEMENT:
                         result = (Color)App.Current.Resources["DeploymentManagementColor"];
                         break;
-                    case "Tra5":
+                    case SearchTagTrack.CLOUD_INFRASTRUCTURE:
                         result = (Color)App.Current.Resources["CloudInfrastructureColor"];
                         break;
-                    case "Tra6":
+                    case SearchTagTrack.SECURITY_MOBILITY:
                         result = (Color)App.Current.Resources["SecurityMobilityColor"];
                         break;
-                    case "Tra7":
+                    case SearchTagTrack.SPECIAL:
                         result = (Color)App.Current.Resources["SpecialColor"];
                         break;
                 }

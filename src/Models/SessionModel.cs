@@ -166,23 +166,23 @@ namespace ALLATIX.PelsaRix.Models
                     // Codes are separated by the Japanese comma "、". Each entry is trimmed and
                     // blank entries are dropped, so "Tra1、 Tra3" sets both flags and unknown codes
                     // are ignored. The same Tra codes map to different flags in SearchTrackFlags.
-                    foreach (var x in Theme.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in Theme.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Tra1":
+                            case SearchWordTheme.CONNECT_CUSTOMERS:
                                 result |= SessionTheme.ConnectCustomersTheme;
                                 break;
-                            case "Tra2":
+                            case SearchWordTheme.POWER_EMPLOYEES:
                                 result |= SessionTheme.PowerEmployeesTheme;
                                 break;
-                            case "Tra3":
+                            case SearchWordTheme.OPTIMIZATION_BUSINESS:
                                 result |= SessionTheme.OptimizationBusinessTheme;
                                 break;
-                            case "Tra4":
+                            case SearchWordTheme.REFORM_PRODUCT:
                                 result |= SessionTheme.ReformProductTheme;
                                 break;
-                            case "Tra5":
+                            case SearchWordTheme.SECURITY:
                                 result |= SessionTheme.SecurityTheme;
                                 break;
                         }
@@ -233,34 +233,34 @@ namespace ALLATIX.PelsaRix.Models
                 {
                     // Same split rule as the other flag properties: split on "、", trim, skip
                     // blanks, ignore unknown codes.
-                    foreach (var x in SearchIndustry.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchIndustry.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Ind1":
+                            case SearchWordIndustry.CONSTRUCTION:
                                 result |= IndustrySector.Construction;
                                 break;
-                            case "Ind2":
+                            case SearchWordIndustry.FINANCIAL_BUSINESS:
                                 result |= IndustrySector.FinancialBusiness;
                                 break;
-                            case "Ind3":
+                            case SearchWordIndustry.MANUFACTURING:
                                 result |= IndustrySector.Manufacturing;
                                 break;
-                            case "Ind4":
+                            case SearchWordIndustry.GOVERNMENT:
                                 result |= IndustrySector.Government;
                                 break;
-                            case "Ind5":
+                            case SearchWordIndustry.DISTRIBUTION:
                                 result |= IndustrySector.Distribution;
                                 break;
-                            case "Ind6":
+                            case SearchWordIndustry.SERVICE:
                                 result |= IndustrySector.Service;
                                 break;
-                            case "Ind8":
+                            case SearchWordIndustry.MEDIA:
                                 result |= IndustrySector.Media;
                                 break;
                             // Ind7 maps to AllIndustrySector. Case order has no effect in a
                             // switch.
-                            case "Ind7":
+                            case SearchWordIndustry.ALL_INDUSTRY_SECTOR:
                                 result |= IndustrySector.AllIndustrySector;
                                 break;
                         }
@@ -288,36 +288,36 @@ namespace ALLATIX.PelsaRix.Models
                 var result = Occupation.None;
                 if (SearchAffairs != null)
                 {
-                    foreach (var x in SearchAffairs.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchAffairs.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Aff1":
+                            case SearchWordOccupation.MANAGEMENT:
                                 result |= Occupation.Management;
                                 break;
-                            case "Aff2":
+                            case SearchWordOccupation.ACCOUNTING:
                                 result |= Occupation.Accounting;
                                 break;
-                            case "Aff3":
+                            case SearchWordOccupation.HUMAN_RESOURCES:
                                 result |= Occupation.HumanResources;
                                 break;
-                            case "Aff4":
+                            case SearchWordOccupation.MARKETING:
                                 result |= Occupation.Marketing;
                                 break;
-                            case "Aff5":
+                            case SearchWordOccupation.IT:
                                 result |= Occupation.IT;
                                 break;
-                            case "Aff6":
+                            case SearchWordOccupation.SALES:
                                 result |= Occupation.Sales;
                                 break;
-                            case "Aff7":
+                            case SearchWordOccupation.FINANCE:
                                 result |= Occupation.Finance;
                                 break;
-                            case "Aff8":
+                            case SearchWordOccupation.RESEARCH_AND_DEVELOPMENT:
                                 result |= Occupation.ResearchAndDevelopment;
                                 break;
                             // The code for Other is Aff99, not the next number in sequence.
-                            case "Aff99":
+                            case SearchWordOccupation.OTHER:
                                 result |= Occupation.Other;
                                 break;
                         }
@@ -346,32 +346,32 @@ namespace ALLATIX.PelsaRix.Models
                 var result = SearchTrackFlag.None;
                 if (SearchTrack != null)
                 {
-                    foreach (var x in SearchTrack.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchTrack.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Tra1":
+                            case SearchTagTrack.PRODUCTIVITY_WORKSTYLE:
                                 result |= SearchTrackFlag.ProductivityWorkstyle;
                                 break;
-                            case "Tra2":
+                            case SearchTagTrack.APPLICATION_PLATFORM:
                                 result |= SearchTrackFlag.ApplicationPlatform;
                                 break;
-                            case "Tra3":
+                            case SearchTagTrack.ACCUMULATION_DATA:
                                 result |= SearchTrackFlag.AccumulationData;
                                 break;
-                            case "Tra4":
+                            case SearchTagTrack.DEPLOYMENT_MANAGEMENT:
                                 result |= SearchTrackFlag.DeploymentManagement;
                                 break;
-                            case "Tra5":
+                            case SearchTagTrack.CLOUD_INFRASTRUCTURE:
                                 result |= SearchTrackFlag.CloudInfrastructure;
                                 break;
-                            case "Tra6":
+                            case SearchTagTrack.SECURITY_MOBILITY:
                                 result |= SearchTrackFlag.SecurityMobility;
                                 break;
-                            case "Tra7":
+                            case SearchTagTrack.SPECIAL:
                                 result |= SearchTrackFlag.Special;
                                 break;
-                            case "Tra8":
+                            case SearchTagTrack.SPONSOR:
                                 result |= SearchTrackFlag.Sponsor;
                                 break;
                         }
@@ -412,20 +412,20 @@ namespace ALLATIX.PelsaRix.Models
                 var result = SearchSubjectFlag.None;
                 if (SearchSubject != null)
                 {
-                    foreach (var x in SearchSubject.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchSubject.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Sub1":
+                            case SearchTagSubject.STRATEGY_PLANNING:
                                 result |= SearchSubjectFlag.StrategyPlanning;
                                 break;
-                            case "Sub2":
+                            case SearchTagSubject.INFRASTRUCTURE_ENGINEER:
                                 result |= SearchSubjectFlag.InfrastructureEngineer;
                                 break;
-                            case "Sub3":
+                            case SearchTagSubject.ARCHITECT:
                                 result |= SearchSubjectFlag.Architect;
                                 break;
-                            case "Sub4":
+                            case SearchTagSubject.DEVELOPER:
                                 result |= SearchSubjectFlag.Developer;
                                 break;
                         }
@@ -454,17 +454,17 @@ namespace ALLATIX.PelsaRix.Models
 
                 if (SearchContentType != null)
                 {
-                    foreach (var x in SearchContentType.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchContentType.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Con1":
+                            case SearchTagContentType.BREAKOUT_SESSION:
                                 result |= ContentTypeFlag.BreakoutSession;
                                 break;
-                            case "Con2":
+                            case SearchTagContentType.HANDS_ON_LEARNING:
                                 result |= ContentTypeFlag.HandsOnLearning;
                                 break;
-                            case "Con3":
+                            case SearchTagContentType.MINI_SESSION:
                                 result |= ContentTypeFlag.MiniSession;
                                 break;
                         }
@@ -493,24 +493,24 @@ namespace ALLATIX.PelsaRix.Models
                 var result = SessionLevelFlag.None;
                 if (SessionLevel != null)
                 {
-                    foreach (var x in SessionLevel.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SessionLevel.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Lev1":
+                            case SearchTagSessionLevel.LEVEL_100:
                                 result |= SessionLevelFlag.Level100;
                                 break;
-                            case "Lev2":
+                            case SearchTagSessionLevel.LEVEL_200:
                                 result |= SessionLevelFlag.Level200;
                                 break;
-                            case "Lev3":
+                            case SearchTagSessionLevel.LEVEL_300:
                                 result |= SessionLevelFlag.Level300;
                                 break;
-                            case "Lev4":
+                            case SearchTagSessionLevel.LEVEL_400:
                                 result |= SessionLevelFlag.Level400;
                                 break;
 
-                            case "Lev5":
+                            case SearchTagSessionLevel.LEVEL_500:
                                 result |= SessionLevelFlag.Level500;
                                 break;
                         }
@@ -538,17 +538,17 @@ namespace ALLATIX.PelsaRix.Models
                 var result = SearchLanguageFlag.None;
                 if (SearchLanguage != null)
                 {
-                    foreach (var x in SearchLanguage.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchLanguage.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Lng1":
+                            case SearchTagLanguage.JAPANESE:
                                 result |= SearchLanguageFlag.Japanese;
                                 break;
-                            case "Lng2":
+                            case SearchTagLanguage.ENGLISH:
                                 result |= SearchLanguageFlag.English;
                                 break;
-                            case "Lng3":
+                            case SearchTagLanguage.INTERPRETATION:
                                 result |= SearchLanguageFlag.Interpretation;
                                 break;
                         }
@@ -580,32 +580,32 @@ namespace ALLATIX.PelsaRix.Models
                 // properties, which only check for null.
                 if (!string.IsNullOrWhiteSpace(SearchTrack))
                 {
-                    foreach (var part in SearchTrack.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var part in SearchTrack.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (part)
                         {
-                            case "Tra1":
+                            case SearchTagTrack.PRODUCTIVITY_WORKSTYLE:
                                 sb.AppendFormat(format, Application.Current.Resources["ProductivityWorkstyle"]);
                                 break;
-                            case "Tra2":
+                            case SearchTagTrack.APPLICATION_PLATFORM:
                                 sb.AppendFormat(format, Application.Current.Resources["ApplicationPlatform"]);
                                 break;
-                            case "Tra3":
+                            case SearchTagTrack.ACCUMULATION_DATA:
                                 sb.AppendFormat(format, Application.Current.Resources["AccumulationData"]);
                                 break;
-                            case "Tra4":
+                            case SearchTagTrack.DEPLOYMENT_MANAGEMENT:
                                 sb.AppendFormat(format, Application.Current.Resources["DeploymentManagement"]);
                                 break;
-                            case "Tra5":
+                            case SearchTagTrack.CLOUD_INFRASTRUCTURE:
                                 sb.AppendFormat(format, Application.Current.Resources["CloudInfrastructure"]);
                                 break;
-                            case "Tra6":
+                            case SearchTagTrack.SECURITY_MOBILITY:
                                 sb.AppendFormat(format, Application.Current.Resources["SecurityMobility"]);
                                 break;
-                            case "Tra7":
+                            case SearchTagTrack.SPECIAL:
                                 sb.AppendFormat(format, Application.Current.Resources["Special"]);
                                 break;
-                            case "Tra8":
+                            case SearchTagTrack.SPONSOR:
                                 sb.AppendFormat(format, Application.Current.Resources["Sponsor"]);
                                 break;
                         }
@@ -613,7 +613,7 @@ namespace ALLATIX.PelsaRix.Models
                 }
                 if (!string.IsNullOrWhiteSpace(SearchProduct))
                 {
-                    foreach (var part in SearchProduct.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var part in SearchProduct.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         // Reverse lookup: the dictionary keys are the display names and the values
                         // are the codes. When no value matches, FirstOrDefault returns a default
@@ -626,7 +626,7 @@ namespace ALLATIX.PelsaRix.Models
                 }
                 if (!string.IsNullOrWhiteSpace(SearchTechnology))
                 {
-                    foreach (var part in SearchTechnology.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var part in SearchTechnology.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         // Same reverse lookup as for products: an unmatched code yields a null Key
                         // and adds no tag.
@@ -638,20 +638,20 @@ namespace ALLATIX.PelsaRix.Models
 
                 if (!string.IsNullOrWhiteSpace(SearchSubject))
                 {
-                    foreach (var x in SearchSubject.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchSubject.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Sub1":
+                            case SearchTagSubject.STRATEGY_PLANNING:
                                 sb.AppendFormat(format, Application.Current.Resources["StrategyPlanning"]);
                                 break;
-                            case "Sub2":
+                            case SearchTagSubject.INFRASTRUCTURE_ENGINEER:
                                 sb.AppendFormat(format, Application.Current.Resources["InfrastructureEngineer"]);
                                 break;
-                            case "Sub3":
+                            case SearchTagSubject.ARCHITECT:
                                 sb.AppendFormat(format, Application.Current.Resources["Architect"]);
                                 break;
-                            case "Sub4":
+                            case SearchTagSubject.DEVELOPER:
                                 sb.AppendFormat(format, Application.Current.Resources["Developer"]);
                                 break;
                         }
@@ -660,17 +660,17 @@ namespace ALLATIX.PelsaRix.Models
 
                 if (!string.IsNullOrWhiteSpace(SearchContentType))
                 {
-                    foreach (var x in SearchContentType.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchContentType.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Con1":
+                            case SearchTagContentType.BREAKOUT_SESSION:
                                 sb.AppendFormat(format, Application.Current.Resources["BreakoutSession"]);
                                 break;
-                            case "Con2":
+                            case SearchTagContentType.HANDS_ON_LEARNING:
                                 sb.AppendFormat(format, Application.Current.Resources["HandsOnLearning"]);
                                 break;
-                            case "Con3":
+                            case SearchTagContentType.MINI_SESSION:
                                 sb.AppendFormat(format, Application.Current.Resources["MiniSession"]);
                                 break;
                         }
@@ -681,23 +681,23 @@ namespace ALLATIX.PelsaRix.Models
                 {
                     // The word "Level" is put in front of the resource label.
                     var head = "Level";
-                    foreach (var x in SessionLevel.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SessionLevel.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Lev1":
+                            case SearchTagSessionLevel.LEVEL_100:
                                 sb.AppendFormat(format, head + Application.Current.Resources["Level100"]);
                                 break;
-                            case "Lev2":
+                            case SearchTagSessionLevel.LEVEL_200:
                                 sb.AppendFormat(format, head + Application.Current.Resources["Level200"]);
                                 break;
-                            case "Lev3":
+                            case SearchTagSessionLevel.LEVEL_300:
                                 sb.AppendFormat(format, head + Application.Current.Resources["Level300"]);
                                 break;
-                            case "Lev4":
+                            case SearchTagSessionLevel.LEVEL_400:
                                 sb.AppendFormat(format, head + Application.Current.Resources["Level400"]);
                                 break;
-                            case "Lev5":
+                            case SearchTagSessionLevel.LEVEL_500:
                                 sb.AppendFormat(format, head + Application.Current.Resources["Level500"]);
                                 break;
                         }
@@ -714,17 +714,17 @@ namespace ALLATIX.PelsaRix.Models
 
                 if (!string.IsNullOrWhiteSpace(SearchLanguage))
                 {
-                    foreach (var x in SearchLanguage.Split(new[] { "、" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
+                    foreach (var x in SearchLanguage.Split(new[] { Separator.SEARCH_TAG }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).Where(n => !string.IsNullOrWhiteSpace(n)))
                     {
                         switch (x)
                         {
-                            case "Lng1":
+                            case SearchTagLanguage.JAPANESE:
                                 sb.AppendFormat(format, Application.Current.Resources["Japanese"]);
                                 break;
-                            case "Lng2":
+                            case SearchTagLanguage.ENGLISH:
                                 sb.AppendFormat(format, Application.Current.Resources["English"]);
                                 break;
-                            case "Lng3":
+                            case SearchTagLanguage.INTERPRETATION:
                                 sb.AppendFormat(format, Application.Current.Resources["Interpretation"]);
                                 break;
                         }
