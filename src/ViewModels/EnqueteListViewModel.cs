@@ -137,7 +137,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 
 						// Only the first result entry is read, and the code assumes at least one
 						// entry exists.
-						if (response.Result[0].Status == "1")
+						if (response.Result[0].Status == WebApiResultStatusCode.SUCCESS)
 						{
 							// 送信するものは済とする
 							var records = this._dbSession.GetItems();
@@ -181,7 +181,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 								this._dbAnswerMaster.InsertItem(question);
 							}
 						}
-                        else if(this._isReloadButtonClick && response.Result[0].ErrorInfo[0].Code != "E003001")
+                        else if(this._isReloadButtonClick && response.Result[0].ErrorInfo[0].Code != WebApiResultErrorCode.NO_DATA_AVAILABLE)
                         {
 							Device.BeginInvokeOnMainThread(() => MessagingCenter.Send(this, "EnqListNetworkError"));
                         }

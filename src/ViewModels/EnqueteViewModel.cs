@@ -357,7 +357,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 
                 var result = statusResult as ResponseGetSessionAdmissionModel;
                 // A Status of "0" means the check failed. Only the first result entry is read.
-                if (result.Result[0].Status == "0")
+                if (result.Result[0].Status == WebApiResultStatusCode.FAILURE)
                 {
                     // アンケートステータス確認失敗時はメッセージを発行して終了
                     MessagingCenter.Send(this, "EnqueteNetworkError");
@@ -475,7 +475,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                 }
                 var result2 = await api.InsertAnswerAsync(new RequestInsertAnswerModel { AnswerList = sendAnswers });
                 var result3 = result2 as ResponseInsertAnswerModel;
-                if (result3.Result[0].Status == "0")
+                if (result3.Result[0].Status == WebApiResultStatusCode.FAILURE)
                 {
                     // 回答送信失敗時はメッセージを発行して終了
                     MessagingCenter.Send(this, "EnqueteNetworkError");

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using MvvmHelpers;
 using Xamarin.Forms;
 using System.Windows.Input;
+using ALLATIX.PelsaRix.Constants;
 using ALLATIX.PelsaRix.Daos;
 using ALLATIX.PelsaRix.Models;
 using ALLATIX.PelsaRix.Utilities;
@@ -127,7 +128,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                     //申込番号取得
                     var responseGetRegisterInfo = await api.GetRegisterInfoAsync(new RequestGetRegisterInfoModel { RegistersID = App.RegistersID });
                     //Failure
-                    if (responseGetRegisterInfo.Result[0].Status == "0")
+                    if (responseGetRegisterInfo.Result[0].Status == WebApiResultStatusCode.FAILURE)
                     {
                         // A "0" status returns early, leaving the stored row and
                         // NyukinLabelDisplay unchanged.

@@ -112,12 +112,12 @@ namespace ALLATIX.PelsaRix.ViewModels
                     var api = new WebAPI();
                     var participateSessions = await api.GetParticipateSessionAsync(new RequestGetParticipateSessionModel { RegistersID = App.RegistersID });
                     // 参加予定セッションが取得できない（滅多にないケース）
-                    bool isParticipateUpdate = participateSessions.Result[0].Status == "1" ||
-                                               participateSessions.Result[0].ErrorInfo[0].Code == "E003001";
+                    bool isParticipateUpdate = participateSessions.Result[0].Status == WebApiResultStatusCode.SUCCESS ||
+                                               participateSessions.Result[0].ErrorInfo[0].Code == WebApiResultErrorCode.NO_DATA_AVAILABLE;
 
                     // セッション情報の更新が成功したら今のデータを消して置き換える
                     var sessions = await api.GetSessionInfoAsync(new RequestGetSessionInfoModel());
-                    if (sessions.Result[0].Status == "1")
+                    if (sessions.Result[0].Status == WebApiResultStatusCode.SUCCESS)
                     {
                         var sessionList = sessions.Result[0].SessionList;
 

@@ -73,7 +73,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                     var s = qm;
                     // If Status is not "1", the local table is left untouched. The screen is still
                     // reloaded below from whatever was stored before.
-                    if( s.Result[ 0 ].Status == "1" )
+                    if( s.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS )
                     {
                         var sessions = s.Result[ 0 ].SessionList;
 
@@ -83,7 +83,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                         // A refused lookup with code E003001 still counts as usable, so the loop
                         // below reads SessionList from it. If Status is not "1" and ErrorInfo is
                         // empty, indexing ErrorInfo[0] throws.
-                        var pSessionUpdate = participateSessions.Result[ 0 ].Status == "1" || participateSessions.Result[ 0 ].ErrorInfo[ 0 ].Code == "E003001";
+                        var pSessionUpdate = participateSessions.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS || participateSessions.Result[ 0 ].ErrorInfo[ 0 ].Code == WebApiResultErrorCode.NO_DATA_AVAILABLE;
 
                         // セッション参加者数を取得する
                         var request = new RequestGetSessionEntrantsNumModel()
@@ -95,7 +95,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                         // Same rule as the participation lookup: Status "1" or error code E003001
                         // means counts are applied. Sessions with no entry in the reply keep the
                         // EntrantsNum they already had.
-                        var aaNumUpdate = got.Result[ 0 ].Status == "1" || got.Result[ 0 ].ErrorInfo[ 0 ].Code == "E003001";
+                        var aaNumUpdate = got.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS || got.Result[ 0 ].ErrorInfo[ 0 ].Code == WebApiResultErrorCode.NO_DATA_AVAILABLE;
 
                         // 予約済みのセッシンを取得する
                         var savedSessionList = _dbSession.GetItems().Where( x => x.TheDayStatus == TheDayStatus.Saved );
@@ -411,7 +411,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                         RegistersID = App.RegistersID,
                         SessionList = new List<DeleteParticipateSessionModel>() { new DeleteParticipateSessionModel() { HallID = session.HallID, SessionID = session.SessionID } }
                     });
-                    if( dpsm.Result[ 0 ].Status == "1" )
+                    if( dpsm.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS )
                     {
                         session.Participate = false;
                         isUpdate = true;
@@ -430,7 +430,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                         RegistersID = App.RegistersID,
                         SessionList = new List<AddParticipateSessionModel>() { new AddParticipateSessionModel() { HallID = session.HallID, SessionID = session.SessionID, Agree = "" } }
                     } );
-                    if( psm.Result[ 0 ].Status == "1" )
+                    if( psm.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS )
                     {
                         session.Participate = true;
                         isUpdate = true;

@@ -88,7 +88,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 
 					// Only the first result entry is read, and only status "1" counts as success;
 					// any other value shows the error message.
-					if (responseDeleteParticipateSession.Result[0].Status == "1")
+					if (responseDeleteParticipateSession.Result[0].Status == WebApiResultStatusCode.SUCCESS)
 					{
 						session.Participate = false;
 
@@ -117,7 +117,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 								}
 						});
 
-					if (responseAddParticipateSession.Result[0].Status == "1")
+					if (responseAddParticipateSession.Result[0].Status == WebApiResultStatusCode.SUCCESS)
 					{
 						session.Participate = true;
 

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using ALLATIX.PelsaRix.Constants;
 using ALLATIX.PelsaRix.Daos;
 using ALLATIX.PelsaRix.Models;
 using ALLATIX.PelsaRix.Utilities;
@@ -75,7 +76,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 					});
 
 				// ステータスチェック
-				if (response.Result[0].Status == "0")
+				if (response.Result[0].Status == WebApiResultStatusCode.FAILURE)
 				{
 					MessagingCenter.Send(this, "LogoutFailure");
 					return;

@@ -64,7 +64,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 				});
 
 				// LoginAsync - ステータスチェック
-				if (responseLogin.Result[0].Status == "0")
+				if (responseLogin.Result[0].Status == WebApiResultStatusCode.FAILURE)
 				{
 					// モーダルにエラーを表示する
 					MessagingCenter.Send(this, "UserLoginAuthError");
@@ -84,7 +84,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 					});
 
 				// GetRegisterInfoAsync - ステータスチェック
-				if (responseRegisterInfo.Result[0].Status == "0")
+				if (responseRegisterInfo.Result[0].Status == WebApiResultStatusCode.FAILURE)
 				{
 					// モーダルにエラーを表示する
 					MessagingCenter.Send(this, "UserLoginNetworkError");
@@ -115,7 +115,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 					});
 
 				// GetSessionInfoAsync - ステータスチェック
-				if (responseSession.Result[0].Status == "0")
+				if (responseSession.Result[0].Status == WebApiResultStatusCode.FAILURE)
 				{
 					// モーダルにエラーを表示する
 					MessagingCenter.Send(this, "UserLoginNetworkError");
@@ -131,7 +131,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 
 				// Error code E003001 is also treated as a valid answer here; in that case the
 				// participate list is still looked up per session below.
-				bool isParticipated = (response.Result[0].Status == "1" || response.Result[0].ErrorInfo[0].Code == "E003001");
+				bool isParticipated = (response.Result[0].Status == WebApiResultStatusCode.SUCCESS || response.Result[0].ErrorInfo[0].Code == WebApiResultErrorCode.NO_DATA_AVAILABLE);
 
 				var sessionList = responseSession.Result[0].SessionList;
 
