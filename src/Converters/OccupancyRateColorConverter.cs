@@ -1,5 +1,6 @@
 using System;
 using Xamarin.Forms;
+using ALLATIX.PelsaRix.Constants;
 
 namespace ALLATIX.PelsaRix.Converters
 {
@@ -19,11 +20,11 @@ namespace ALLATIX.PelsaRix.Converters
                 return result;
             var occupancy = (double)value;
 
-            if (occupancy >= 0.95)
+            if (occupancy >= OccupancyRateThreshold.FULLOCCUPANCY)
             {
                 result = Color.FromRgb(255, 215, 0);
             }
-            else if (occupancy >= 0.7)
+            else if (occupancy >= OccupancyRateThreshold.UNDEROCCUPIED)
             {
                 result = Color.FromRgb(51, 204, 51);
             }
