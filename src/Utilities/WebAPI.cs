@@ -22,7 +22,7 @@ namespace ALLATIX.PelsaRix.Utilities
             // The method name string must match the server's JSON-RPC method exactly; "Login" is
             // also the one name WebService sends without an access token.
             var response = await webservice.ExcuteRestAsync<ResponseLoginModel>(
-                "Login", "Post", requestBody);
+                WebAPIName.LOGIN, "Post", requestBody);
 
             // The deserialized model is returned as is; callers must check it, since no result
             // status is inspected here.
@@ -36,7 +36,7 @@ namespace ALLATIX.PelsaRix.Utilities
         {
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseLogoutModel>(
-                "Logout", "Post", requestBody);
+                WebAPIName.LOGOUT, "Post", requestBody);
 
             return response;
         }
@@ -50,7 +50,7 @@ namespace ALLATIX.PelsaRix.Utilities
             // sent.
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseGetSessionInfoModel>(
-                "GetSessionInfo", "Post", requestBody);
+                WebAPIName.GET_SESSION_INFO, "Post", requestBody);
 
             return response;
         }
@@ -62,7 +62,7 @@ namespace ALLATIX.PelsaRix.Utilities
         {
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseGetParticipateSessionModel>(
-                "GetParticipateSession", "Post", requestBody);
+                WebAPIName.GET_PARTICIPATE_SESSION, "Post", requestBody);
 
             return response;
         }
@@ -76,7 +76,7 @@ namespace ALLATIX.PelsaRix.Utilities
             // and SessionID pairs requested.
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseGetSessionEntrantsNumModel>(
-                "GetSessionEntrantsNum", "Post", requestBody);
+                WebAPIName.GET_SESSION_ENTRANTS_NUM, "Post", requestBody);
 
             return response;
         }
@@ -88,7 +88,7 @@ namespace ALLATIX.PelsaRix.Utilities
         {
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseGetEnqueteModel>(
-                "GetEnquete", "Post", requestBody);
+                WebAPIName.GET_ENQUETE, "Post", requestBody);
 
             return response;
         }
@@ -102,7 +102,7 @@ namespace ALLATIX.PelsaRix.Utilities
             // sets it.
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseInsertAnswerModel>(
-                "InsertAnswer", "Post", requestBody);
+                WebAPIName.INSERT_ANSWER, "Post", requestBody);
 
             return response;
         }
@@ -116,7 +116,7 @@ namespace ALLATIX.PelsaRix.Utilities
             // list rather than a single flag.
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseAddParticipateSessionModel>(
-                "AddParticipateSession", "Post", requestBody);
+                WebAPIName.ADD_PARTICIPATE_SESSION, "Post", requestBody);
 
             return response;
         }
@@ -128,7 +128,7 @@ namespace ALLATIX.PelsaRix.Utilities
         {
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseDeleteParticipateSessionModel>(
-                "DeleteParticipateSession", "Post", requestBody);
+                WebAPIName.DELETE_PATICIPATE_SESSION, "Post", requestBody);
 
             return response;
         }
@@ -140,7 +140,7 @@ namespace ALLATIX.PelsaRix.Utilities
         {
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseGetRegisterInfoModel>(
-                "GetRegisterInfo", "Post", requestBody);
+                WebAPIName.GET_REGISTER_INFO, "Post", requestBody);
 
             return response;
         }
@@ -153,7 +153,7 @@ namespace ALLATIX.PelsaRix.Utilities
             // Records that the registrant is attending the given session.
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseAddSessionAdmissionModel>(
-                "AddSessionAdmission", "Post", requestBody);
+                WebAPIName.ADD_SESSION_ADMISSION, "Post", requestBody);
 
             return response;
         }
@@ -167,7 +167,7 @@ namespace ALLATIX.PelsaRix.Utilities
             // way.
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseGetSessionAdmissionModel>(
-                "GetSessionAdmission", "Post", requestBody);
+                WebAPIName.GET_SESSION_ADMISSION, "Post", requestBody);
 
             return response;
         }

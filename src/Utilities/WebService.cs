@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
+using ALLATIX.PelsaRix.Constants;
 using ALLATIX.PelsaRix.Models;
 
 namespace ALLATIX.PelsaRix.Utilities
@@ -27,7 +28,7 @@ namespace ALLATIX.PelsaRix.Utilities
             string id = "1";
             // Login runs before any token exists, so it sends an empty AccessToken; every other
             // call sends App.AuthToken.
-            string accessToken = apiName == "Login" ? string.Empty : App.AuthToken;
+            string accessToken = apiName == WebAPIName.LOGIN ? string.Empty : App.AuthToken;
             // A null requestModel serializes to "null", giving Params of [null].
             string requestJson = JsonConvert.SerializeObject(requestModel);
 
