@@ -48,7 +48,7 @@ namespace ALLATIX.PelsaRix.Utilities
 		static Dictionary<string, string> splitStackTrace(string stackTrace, int count)
 		{
 			// 分割数を算出する
-			int loopCount = (int)Math.Ceiling((double)stackTrace.Length / (double)count);
+			int loopCount = (int)Math.Ceiling((double)stackTrace.Length / count);
 
 			// sharkへ送信するリストを作成する
 			var dictionary = new Dictionary<string, string>();

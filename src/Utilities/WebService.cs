@@ -58,11 +58,9 @@ namespace ALLATIX.PelsaRix.Utilities
         {
             string responseText = string.Empty;
 
-            // TechSummit2016 API URL
-            var sumitUrl = App.ApiUrl;
-
-            // HttpWebRequest is used instead of HttpClient, so each call opens its own request.
-            var request = (HttpWebRequest)WebRequest.Create(sumitUrl);
+            // HttpWebRequest is used instead of HttpClient, so each call opens its own request to
+            // the TechSummit2016 API URL.
+            var request = (HttpWebRequest)WebRequest.Create(App.ApiUrl);
 
             // The body is JSON but the content type is form-urlencoded; the server reads it that
             // way, so changing it may break parsing.

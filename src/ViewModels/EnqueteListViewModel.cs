@@ -176,9 +176,9 @@ namespace ALLATIX.PelsaRix.ViewModels
 
 							//アンケート選択肢テーブルの更新
 							this._dbAnswerMaster.DeleteAll();
-							foreach (AnswerMasterModel question in response.Result[0].AnswerList)
+							foreach (AnswerMasterModel answer in response.Result[0].AnswerList)
 							{
-								this._dbAnswerMaster.InsertItem(question);
+								this._dbAnswerMaster.InsertItem(answer);
 							}
 						}
                         else if(this._isReloadButtonClick && response.Result[0].ErrorInfo[0].Code != WebApiResultErrorCode.NO_DATA_AVAILABLE)

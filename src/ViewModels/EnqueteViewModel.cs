@@ -347,7 +347,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                 WebAPI api = new WebAPI();
 
                 // アンケートのステータス確認
-                var statusResult = await api.GetSessionAdmission(
+                var result = await api.GetSessionAdmission(
                     new RequestGetSessionAdmissionModel
                     {
                         RegistersID = App.RegistersID,
@@ -355,7 +355,6 @@ namespace ALLATIX.PelsaRix.ViewModels
                     }
                 );
 
-                var result = statusResult as ResponseGetSessionAdmissionModel;
                 // A Status of "0" means the check failed. Only the first result entry is read.
                 if (result.Result[0].Status == WebApiResultStatusCode.FAILURE)
                 {
@@ -400,7 +399,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                                 // 連携回答の元となる回答の場合
                                 linkageQuestionID = question.QuestionID;
 
-                                indispensabilityCheckFlg = this.CheckIndispensable(question); ;
+                                indispensabilityCheckFlg = this.CheckIndispensable(question);
                             }
                             else
                             {
@@ -473,9 +472,8 @@ namespace ALLATIX.PelsaRix.ViewModels
                             break;
                     }
                 }
-                var result2 = await api.InsertAnswerAsync(new RequestInsertAnswerModel { AnswerList = sendAnswers });
-                var result3 = result2 as ResponseInsertAnswerModel;
-                if (result3.Result[0].Status == WebApiResultStatusCode.FAILURE)
+                var insertResult = await api.InsertAnswerAsync(new RequestInsertAnswerModel { AnswerList = sendAnswers });
+                if (insertResult.Result[0].Status == WebApiResultStatusCode.FAILURE)
                 {
                     // 回答送信失敗時はメッセージを発行して終了
                     MessagingCenter.Send(this, "EnqueteNetworkError");
@@ -496,10 +494,10 @@ namespace ALLATIX.PelsaRix.ViewModels
                 MessagingCenter.Send(this, "EnqueteNetworkError");
                 return;
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
                 // 例外をログ送信して再スロー
-                Logger.SendException(ex2);
+                Logger.SendException(ex);
                 throw;
             }
             finally

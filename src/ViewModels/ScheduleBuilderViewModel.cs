@@ -69,17 +69,15 @@ namespace ALLATIX.PelsaRix.ViewModels
                     var api = new WebAPI();
 
                     // ServerからSessionListを取得する
-                    var qm = await api.GetSessionInfoAsync( new RequestGetSessionInfoModel() );
-                    var s = qm;
+                    var sessionInfo = await api.GetSessionInfoAsync( new RequestGetSessionInfoModel() );
                     // If Status is not "1", the local table is left untouched. The screen is still
                     // reloaded below from whatever was stored before.
-                    if( s.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS )
+                    if( sessionInfo.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS )
                     {
-                        var sessions = s.Result[ 0 ].SessionList;
+                        var sessions = sessionInfo.Result[ 0 ].SessionList;
 
                         // 参加中のセッションを取得する
-                        var vm = await api.GetParticipateSessionAsync( new RequestGetParticipateSessionModel() { RegistersID = App.RegistersID } );
-                        var participateSessions = vm;
+                        var participateSessions = await api.GetParticipateSessionAsync( new RequestGetParticipateSessionModel() { RegistersID = App.RegistersID } );
                         // A refused lookup with code E003001 still counts as usable, so the loop
                         // below reads SessionList from it. If Status is not "1" and ErrorInfo is
                         // empty, indexing ErrorInfo[0] throws.
@@ -90,12 +88,11 @@ namespace ALLATIX.PelsaRix.ViewModels
                         {
                             SessionList = new List<GetSessionEntrantsNumModel>() 
                         };
-                        var aat = await api.GetSessionEntrantsNumAsync( request );
-                        var got = aat;
+                        var entrantsNum = await api.GetSessionEntrantsNumAsync( request );
                         // Same rule as the participation lookup: Status "1" or error code E003001
                         // means counts are applied. Sessions with no entry in the reply keep the
                         // EntrantsNum they already had.
-                        var aaNumUpdate = got.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS || got.Result[ 0 ].ErrorInfo[ 0 ].Code == WebApiResultErrorCode.NO_DATA_AVAILABLE;
+                        var entrantsNumUpdate = entrantsNum.Result[ 0 ].Status == WebApiResultStatusCode.SUCCESS || entrantsNum.Result[ 0 ].ErrorInfo[ 0 ].Code == WebApiResultErrorCode.NO_DATA_AVAILABLE;
 
                         // 予約済みのセッシンを取得する
                         var savedSessionList = _dbSession.GetItems().Where( x => x.TheDayStatus == TheDayStatus.Saved );
@@ -114,34 +111,34 @@ namespace ALLATIX.PelsaRix.ViewModels
                             SpeakerList  = new List<SpeakerModel>()
                         } );
 
-                        foreach( var session0 in sessions )
+                        foreach( var session in sessions )
                         {
-                            if( savedSessionList.FirstOrDefault( x => x.SessionID == session0.SessionID ) != null )
+                            if( savedSessionList.FirstOrDefault( x => x.SessionID == session.SessionID ) != null )
                             {
                                 // 予約済みのセッションを反映させる
-                                session0.TheDayStatus = TheDayStatus.Saved;
+                                session.TheDayStatus = TheDayStatus.Saved;
                             }
 
                             // A booking matches on both HallID and SessionID, so a SessionID
                             // booked in another hall does not mark this one.
-                            if( pSessionUpdate && participateSessions.Result[ 0 ].SessionList.FirstOrDefault( n => n.HallID == session0.HallID && n.SessionID == session0.SessionID ) != null )
+                            if( pSessionUpdate && participateSessions.Result[ 0 ].SessionList.FirstOrDefault( n => n.HallID == session.HallID && n.SessionID == session.SessionID ) != null )
                             {
                                 // 参加予約済みのセッションを反映させる
-                                session0.Participate = true;
+                                session.Participate = true;
                             }
                             
                             // セッション参加者が存在する(E003001以外は存在しない場合であっても0が帰ってくるので問題ない)
-                            if( aaNumUpdate )
+                            if( entrantsNumUpdate )
                             {
-                                var gs = got.Result[ 0 ].SessionList.FirstOrDefault( n => n.HallID == session0.HallID && n.SessionID == session0.SessionID );
-                                if( gs != null )
+                                var entrants = entrantsNum.Result[ 0 ].SessionList.FirstOrDefault( n => n.HallID == session.HallID && n.SessionID == session.SessionID );
+                                if( entrants != null )
                                 {
-                                    session0.EntrantsNum = gs.EntrantsNum;
+                                    session.EntrantsNum = entrants.EntrantsNum;
                                 }
                             }
 
                             // 取得したセッションリストを保存する
-                            _dbSession.InsertItem( session0 );
+                            _dbSession.InsertItem( session );
                         }
                     }
 

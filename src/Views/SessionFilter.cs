@@ -89,15 +89,14 @@ namespace ALLATIX.PelsaRix.Views
                 {
                     // Index of the page directly under this one. With a stack of 3 pages this is
                     // 1; with only this page it is -1 and nothing is handed over.
-                    int udx = Navigation.NavigationStack.Count - 2;
+                    int underIndex = Navigation.NavigationStack.Count - 2;
 
-                    if (udx > -1 && Navigation.NavigationStack[udx] is Views.ScheduleBuilder)
+                    if (underIndex > -1 && Navigation.NavigationStack[underIndex] is Views.ScheduleBuilder scheduleBuilder)
                     {
-                        var pg = (Views.ScheduleBuilder)Navigation.NavigationStack[udx];
                         // Filtered is reset before assigning, so the schedule page sees the model
                         // as not yet applied.
                         this.SessionFilterModel.Filtered = false;
-                        pg.SessionFilterModel = this.SessionFilterModel;
+                        scheduleBuilder.SessionFilterModel = this.SessionFilterModel;
 
                     }
                     await NavigationService.PopAsync(this.Navigation);
@@ -232,18 +231,17 @@ namespace ALLATIX.PelsaRix.Views
 
                 // Only a tap whose parent is a layout is handled; any other parent returns without
                 // toggling.
-                if (!(((Element)sender).Parent as Layout<View> is Layout<View> tg))
+                if (!(((Element)sender).Parent is Layout<View> layout))
                 {
                     return;
                 }
 
                 // Only the first Switch among the siblings is considered; a disabled one ends the
                 // search without toggling.
-                foreach (View obj in tg.Children)
+                foreach (View obj in layout.Children)
                 {
-                    if (obj is Xamarin.Forms.Switch)
+                    if (obj is Switch s)
                     {
-                        Switch s = ((Switch)obj);
                         if (!s.IsEnabled)
                         {
                             break;

@@ -98,8 +98,6 @@ namespace ALLATIX.PelsaRix.Views
 		/// </summary>
 		public async Task<string> RefreshUserData(string token)
 		{
-			string ret;
-
 			using HttpClient client = new HttpClient();
 			using HttpRequestMessage message = new HttpRequestMessage(HttpMethod.Get, App.GraphUrl);
 			message.Headers.Authorization = new AuthenticationHeaderValue("bearer", token);
@@ -116,8 +114,7 @@ namespace ALLATIX.PelsaRix.Views
 
 			if (response.IsSuccessStatusCode)
 			{
-				ret = JObject.Parse(responseString)["id"].ToString();
-				return ret;
+				return JObject.Parse(responseString)["id"].ToString();
 			}
 			return string.Empty;
 
