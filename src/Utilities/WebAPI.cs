@@ -161,10 +161,8 @@ namespace ALLATIX.PelsaRix.Utilities
         /// <summary>非同期セッション聴講情報取得</summary>
         /// <param name="requestBody">セッション聴講情報取得リクエストモデル</param>
         /// <returns>セッション聴講情報取得レスポンスモデル</returns>
-        public async Task<ResponseGetSessionAdmissionModel> GetSessionAdmission(RequestGetSessionAdmissionModel requestBody)
+        public async Task<ResponseGetSessionAdmissionModel> GetSessionAdmissionAsync(RequestGetSessionAdmissionModel requestBody)
         {
-            // Unlike its siblings this method lacks the Async suffix, but it is awaited the same
-            // way.
             WebService webservice = new WebService();
             var response = await webservice.ExcuteRestAsync<ResponseGetSessionAdmissionModel>(
                 WebAPIName.GET_SESSION_ADMISSION, "Post", requestBody);

@@ -347,7 +347,7 @@ namespace ALLATIX.PelsaRix.ViewModels
                 WebAPI api = new WebAPI();
 
                 // アンケートのステータス確認
-                var result = await api.GetSessionAdmission(
+                var result = await api.GetSessionAdmissionAsync(
                     new RequestGetSessionAdmissionModel
                     {
                         RegistersID = App.RegistersID,

@@ -332,12 +332,12 @@ namespace ALLATIX.PelsaRix.ViewModels
         /// スケジュールビルダー
         /// </summary>
         private ICommand _editScheduleCommand;
-        public ICommand EditScheduleCommand => _editScheduleCommand ?? (_editScheduleCommand = new Command(ExecuteEditScheduleCommandAsync));
+        public ICommand EditScheduleCommand => _editScheduleCommand ?? (_editScheduleCommand = new Command(ExecuteEditScheduleCommand));
 
         /// <summary>
         /// EditScheduleCommand
         /// </summary>
-        public void ExecuteEditScheduleCommandAsync()
+        public void ExecuteEditScheduleCommand()
         {
             try
             {

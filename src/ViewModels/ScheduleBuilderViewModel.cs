@@ -469,14 +469,14 @@ namespace ALLATIX.PelsaRix.ViewModels
 
         public ICommand FilterCommand
         {
-            get { return _filterCommand ?? (_filterCommand = new Command(ExecuteFilterCommandAsync)); }
+            get { return _filterCommand ?? (_filterCommand = new Command(ExecuteFilterCommand)); }
         }
 
         /// <summary>
         /// IsBusy is set and cleared around a synchronous Send, so it guards only re-entry during
         /// that call.
         /// </summary>
-        private void ExecuteFilterCommandAsync()
+        private void ExecuteFilterCommand()
         {
             if (IsBusy)
                 return;
@@ -502,13 +502,13 @@ namespace ALLATIX.PelsaRix.ViewModels
 
         public ICommand PreviewCommand
         {
-            get { return _previewCommand ?? (_previewCommand = new Command(ExecutePreviewCommandAsync)); }
+            get { return _previewCommand ?? (_previewCommand = new Command(ExecutePreviewCommand)); }
         }
 
         /// <summary>
         /// Same pattern as the filter command, but it sends BackToScheduleBuilder.
         /// </summary>
-        private void ExecutePreviewCommandAsync()
+        private void ExecutePreviewCommand()
         {
             if (IsBusy)
                 return;

@@ -163,14 +163,13 @@ namespace ALLATIX.PelsaRix.ViewModels
 			{
 				return _shareCommand ?? (_shareCommand = new Command<ShareCommandType>((ShareCommandType s) =>
 				{
-					// This runs synchronously despite the Async suffix; nothing is awaited.
-					ExecuteShareCommandAsync(s);
+					ExecuteShareCommand(s);
 				}));
 			}
 		}
 
 		/// <summary>共有ボタンが押された際の処理.</summary>
-		void ExecuteShareCommandAsync(ShareCommandType shareType)
+		void ExecuteShareCommand(ShareCommandType shareType)
 		{
 			try
 			{
