@@ -33,10 +33,10 @@ namespace ALLATIX.PelsaRix.Behaviors
             if (e.OldTextValue?.Length <= MaxLength)
             {
                 ((Editor)sender).Text = e.OldTextValue;
-                // Reached only when the old text was already too long or null; the new text is cut
-                // to MaxLength, e.g. 250 characters become the first 200.
                 return;
             }
+            // Reached only when the old text was already too long or null; the new text is cut to
+            // MaxLength, e.g. 250 characters become the first 200.
             ((Editor)sender).Text = new string(
                 (e.NewTextValue ?? string.Empty).ToCharArray().Take(MaxLength).ToArray());
         }

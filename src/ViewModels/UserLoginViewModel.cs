@@ -106,7 +106,7 @@ namespace ALLATIX.PelsaRix.ViewModels
 				_dbNyukin.InsertItem(new NyukinModel
 				{
 					NyukinFlag = responseRegisterInfo.Result[0].NyukinFlag,
-					QRDisplayedFlag = responseRegisterInfo.Result[0].NyukinFlag == "1" ? true : false
+					QRDisplayedFlag = responseRegisterInfo.Result[0].NyukinFlag == "1"
 				});
 
 				// 参加申込可能なセッション一覧を取得する

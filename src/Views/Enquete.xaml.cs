@@ -206,7 +206,7 @@ namespace ALLATIX.PelsaRix.Views
                       {
                         // Tapping the answer text flips the switch, and through the binding the
                         // answer's IsSelected.
-                        sw.IsToggled = (sw.IsToggled == false) ? true : false;
+                        sw.IsToggled = !sw.IsToggled;
                       }
                     ;
                     lbl.GestureRecognizers.Add(tap);
